@@ -1,0 +1,8 @@
+namespace CmLib.Model.EngineModel
+{
+    public class SearchEngine
+    {
+        public string Url { get; set; }
+        public string Name { get; set; }
+    }
+}
