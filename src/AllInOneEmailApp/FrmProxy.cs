@@ -19,6 +19,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using AllInOneEmailApp.Utils;
+using CmLib.Utils;
 
 namespace AllInOneEmailApp
 {

@@ -12,5 +12,37 @@ namespace AllInOneEmailApp.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("localhost")]
+        public string MailHost {
+            get {
+                return ((string)(this["MailHost"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("25")]
+        public int MailPort {
+            get {
+                return ((int)(this["MailPort"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("app@localhost")]
+        public string MailFrom {
+            get {
+                return ((string)(this["MailFrom"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("support@localhost")]
+        public string MailTo {
+            get {
+                return ((string)(this["MailTo"]));
+            }
+        }
     }
 }

@@ -4,6 +4,7 @@
  * taking a path and one asking for it with a save dialog, and both report errors through the
  * returned tuple instead of throwing.
  */
+using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
 using System;
@@ -11,6 +12,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Tuple = System.Tuple;
 
 namespace AllInOneEmailApp.Utils
 {
