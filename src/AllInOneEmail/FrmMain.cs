@@ -11,7 +11,6 @@
 using AllInOneEmailApp.Utils;
 using CmLib;
 using CmLib.Model;
-using GmLib;
 using Krypton.Toolkit;
 using Newtonsoft.Json;
 using System;
@@ -59,6 +58,14 @@ namespace AllInOneEmail
         /// </summary>
         int urlCount;
         int emailCount;
+        /// <summary>
+        /// Stops btnStart_Click from starting more tasks; renewed at each start.
+        /// </summary>
+        CancellationTokenSource _cts = new CancellationTokenSource();
+        /// <summary>
+        /// How many exports this window made, shown in tsmLabel1.
+        /// </summary>
+        int browserList;
 
         public FrmMain()
         {
@@ -677,6 +684,7 @@ namespace AllInOneEmail
             var useThreadSize = (int)(nudThreads.Value);//使用同时线程
 
             Extract.Cancel();
+            _cts = new CancellationTokenSource();
             #endregion
 
             var startNum = 1; //开始数
@@ -1141,7 +1149,7 @@ namespace AllInOneEmail
         {
             // The settings form is shown without a border inside a new modal KryptonForm, and the
             // host is passed to it through its form field.
-            var frmProxySetting = new FrmProxySetting();
+            var frmProxySetting = new AllInOneEmailApp.FrmProxy();
 
             var form = new KryptonForm();
             form.Owner = this;
@@ -1165,7 +1173,9 @@ namespace AllInOneEmail
             frmProxySetting.FormBorderStyle = FormBorderStyle.None;
             frmProxySetting.Dock = DockStyle.Fill;
 
+            frmProxySetting.TopLevel = false;
             form.Controls.Add(frmProxySetting);
+            frmProxySetting.Show();
             form.Text = "Proxy Setting";
             frmProxySetting.form = form;
             form.ShowDialog();
@@ -1248,6 +1258,56 @@ namespace AllInOneEmail
                 // Removes the grid row that holds the first selected cell.
                 dgvList.Rows.RemoveAt(dgvList.SelectedCells[0].RowIndex);
             }
+        }
+        #endregion
+
+        #region 结果和日志
+        /// <summary>
+        /// One grid row: running number, address, its user part and its domain.
+        /// </summary>
+        void AddEmailRow(ResultModel item)
+        {
+            var address = item.EmailAddress.FirstOrDefault() ?? "";
+            var at = address.IndexOf('@');
+            dgvList.Rows.Add(dgvList.Rows.Count + 1, address, at < 0 ? address : address.Substring(0, at), at < 0 ? "" : address.Substring(at + 1));
+        }
+
+        /// <summary>
+        /// Opens the address with the system's handler; a bare email address as a mailto: link.
+        /// </summary>
+        void OpenUrl(string address)
+        {
+            Process.Start(Regex.IsMatch(address, @"^[^@\s:/]+@[^@\s/]+$") ? "mailto:" + address : address);
+        }
+
+        void Ib_OnLogHandle(string message)
+        {
+            LogUtil.Info(message);
+        }
+
+        /// <summary>
+        /// Shows a crawler message in labLog; posted to the UI thread, never waiting on it.
+        /// </summary>
+        void OnLogHandle(string message)
+        {
+            if (labLog.IsHandleCreated)
+            {
+                labLog.BeginInvoke(new Action(() => labLog.Text = message));
+            }
+        }
+
+        void ExportExcel()
+        {
+            var result = ExcelUtil.ExportToExcel(_rList);
+            if (!string.IsNullOrEmpty(result.Item2))
+            {
+                MessageBox.Show(result.Item2);
+            }
+        }
+
+        void ExportTxt()
+        {
+            FileUtil.ExportFile(_rList.Select(a => a.EmailAddress.FirstOrDefault()).ToList());
         }
         #endregion
 

@@ -67,6 +67,10 @@ namespace AllInOneEmailApp
         /// numThread, and Stop interrupts the ones still alive.
         /// </summary>
         Queue<Thread> testThread = new Queue<Thread>();
+        /// <summary>
+        /// The window that hosts this one when the main window opens it.
+        /// </summary>
+        public KryptonForm form;
         public FrmProxy()
         {
             InitializeComponent();

@@ -46,21 +46,26 @@ namespace AllInOneEmail.Tests
             File.WriteAllText(Path.Combine(Ui.DataFolder, "proxy.text"), "10.0.0.1\t1080\nnot a proxy\n");
             int bugLines = File.Exists("bug.txt") ? File.ReadAllLines("bug.txt").Length : 0;
             string log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log", $"{DateTime.Now:yyyyMMdd}.log");
-            long logLength = File.Exists(log) ? new FileInfo(log).Length : 0;
+            Func<int> mailErrors = () => File.Exists(log) ? File.ReadAllText(log).Split(new[] { "SmtpException" }, StringSplitOptions.None).Length : 0;
+            int before = mailErrors();
 
             Assert.Empty(FileUtil.ReadProxy());
 
             Assert.True(File.ReadAllLines("bug.txt").Length > bugLines);
-            Ui.PumpUntil(() => File.Exists(log) && File.ReadAllText(log).Substring((int)logLength).Contains("SmtpException"));
+            Ui.PumpUntil(() => mailErrors() > before);
         }
 
         [Fact]
-        public void ExportToExcelWritesAWorkbookOfAddresses()
+        public void ExcelUtilWritesAWorkbookOfAddresses()
         {
             string path = Path.Combine(Ui.DataFolder, "export.xlsx");
             var list = new[] { "a@acme-widgets.com", "b@acme-widgets.com" }.Select(a => new ResultModel { EmailAddress = new List<string> { a } }).ToList();
 
+            Assert.False(ExcelUtil.CreateExcelLargeData(list, Path.Combine(Ui.DataFolder, "missing", "x.xlsx"), out string error));
+            Assert.NotEmpty(error);
             Assert.Equal(string.Empty, ExcelUtil.ExportToExcel(list, path).Item2);
+            Assert.True(ExcelUtil.CreateExcelLargeData(list, path, out string written));
+            Assert.Equal(path, written);
 
             using (var doc = SpreadsheetDocument.Open(path, false))
             {

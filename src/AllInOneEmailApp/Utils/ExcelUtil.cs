@@ -85,6 +85,24 @@ namespace AllInOneEmailApp.Utils
         }
 
         /// <summary>
+        /// Writes the list to path: true with the path written, or false with the error text.
+        /// </summary>
+        public static bool CreateExcelLargeData<T>(List<T> list, string path, out string filePath)
+        {
+            try
+            {
+                ExprotDataList(path, list);
+                filePath = path;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                filePath = ex.Message;
+                return false;
+            }
+        }
+
+        /// <summary>
         /// 导出到excel
         /// </summary>
         public static Tuple<bool, string> ExportToExcel<T>(List<T> list, string path)

@@ -24,9 +24,17 @@ namespace AllInOneEmailApp.Utils
         /// Shared by every method here and resolved once per process from the current user's
         /// roaming profile.
         /// </summary>
-        static string folderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "email_marketing_pro", "data");
+        internal static string folderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "email_marketing_pro", "data");
         static string proxyName = "proxy.text";
         static string domainName = "domain.text";
+
+        /// <summary>
+        /// The path under the program's folder; backslashes are taken as folder separators.
+        /// </summary>
+        public static string CombineBaseDir(string relative)
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, relative.Replace('\\', Path.DirectorySeparatorChar));
+        }
 
         /// <summary>
         /// 删除授权信息

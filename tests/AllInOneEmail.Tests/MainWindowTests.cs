@@ -1,0 +1,122 @@
+using AllInOneEmailApp;
+using CmLib.Model;
+using Krypton.Toolkit;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using static AllInOneEmailApp.CommonManager;
+
+namespace AllInOneEmail.Tests
+{
+    public class MainWindowTests
+    {
+        /// <summary>
+        /// The crawler is built once per process, so one stand-in serves every window here; the
+        /// settings point the crawler at it before the first window reads them.
+        /// </summary>
+        static readonly Server Engine = StartEngine();
+
+        static Server StartEngine()
+        {
+            var engine = Server.Search();
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => engine.Dispose();
+            string example = File.ReadAllText(Path.Combine(Server.Root, "stubs", "search-engine", "setting.json"));
+            File.WriteAllText(Path.Combine(Ui.DataFolder, "setting.json"), example.Replace("8765", engine.Port.ToString()));
+            return engine;
+        }
+
+        static void Run(FrmMain form, Action test)
+        {
+            Assert.NotNull(Engine);
+            SaveSettingHelper.FakerModel.FirstName = SaveSettingHelper.FakerModel.LastName = "";
+            using (form)
+            {
+                form.Show();
+                Ui.Field<NumericUpDown>(form, "nudThreads").Value = 1;
+                test();
+            }
+        }
+
+        static void Start(FrmMain form)
+        {
+            var start = Ui.Field<Button>(form, "btnStart");
+            start.PerformClick();
+            Ui.PumpUntil(() => start.Enabled);
+        }
+
+        static List<string> GridAddresses(FrmMain form) =>
+            Ui.Field<DataGridView>(form, "dgvList").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value).ToList();
+
+        static List<string> Results(FrmMain form) =>
+            Ui.Field<List<ResultModel>>(form, "_rList").Select(r => r.EmailAddress.Single()).ToList();
+
+        [Fact]
+        public void BusinessStartsListTheDomainsAddressesAgainAfterStop()
+        {
+            var form = new FrmMain();
+            Run(form, () =>
+            {
+                var email = Ui.Field<TextBox>(form, "txtEmail");
+                email.Text = "acme-widgets.com";
+                Start(form);
+                var acme = new[] { "support@acme-widgets.com", "sales@acme-widgets.com", "john.smith@acme-widgets.com", "mary.jones@acme-widgets.com", "press@acme-widgets.com" };
+                Assert.Equal(acme, GridAddresses(form));
+                Assert.Equal(acme, Results(form));
+                Assert.Equal("support", Ui.Field<DataGridView>(form, "dgvList").Rows[0].Cells[2].Value);
+
+                Ui.Call(form, "btnStop_Click", null, EventArgs.Empty);
+                email.Text = "globex.org";
+                Start(form);
+                var globex = new[] { "partners@globex.org", "hank.scorpio@globex.org", "jobs@globex.org", "anna.berg@globex.org", "j.smith@globex.org", "ir@globex.org" };
+                Assert.Equal(globex, GridAddresses(form));
+                Assert.Equal(globex, Results(form));
+            });
+        }
+
+        [Fact]
+        public void PersonModeFindsThePersonAndBusinessRebuildsTheAddress()
+        {
+            var form = new FrmMain();
+            Run(form, () =>
+            {
+                var email = Ui.Field<TextBox>(form, "txtEmail");
+                email.Text = "john.smith@acme-widgets.com";
+                Ui.Field<RadioButton>(form, "rbPerson").Checked = true;
+                Assert.Equal("acme-widgets.com", email.Text);
+                Assert.Equal(("smith", "john"), (SaveSettingHelper.FakerModel.FirstName, SaveSettingHelper.FakerModel.LastName));
+
+                Ui.Field<TextBox>(form, "txtKeyword").Text = "sales";
+                Start(form);
+                Assert.Contains("john.smith@acme-widgets.com", Results(form));
+                Assert.DoesNotContain(GridAddresses(form), a => !a.EndsWith("@acme-widgets.com"));
+
+                Ui.Field<RadioButton>(form, "rbBusiness").Checked = true;
+                Assert.Equal("john..smith@acme-widgets.com", email.Text);
+            });
+        }
+
+        [Fact]
+        public void EmptyBoxOrMalformedDomainStopsStartBeforeAnySearch()
+        {
+            var form = new FrmMain();
+            Run(form, () =>
+            {
+                var earlier = new ResultModel { EmailAddress = new List<string> { "old@acme-widgets.com" } };
+                Ui.Call(form, "AddEmailRow", earlier);
+                var start = Ui.Field<Button>(form, "btnStart");
+
+                Assert.Equal(1, Ui.AnsweringBoxes(start.PerformClick));
+
+                Ui.Field<TextBox>(form, "txtEmail").Text = "john.smith@acme";
+                Ui.Field<RadioButton>(form, "rbPerson").Checked = true;
+                Ui.Field<TextBox>(form, "txtKeyword").Text = "sales";
+                Assert.Equal(1, Ui.AnsweringBoxes(start.PerformClick));
+
+                Assert.Equal(new[] { "old@acme-widgets.com" }, GridAddresses(form));
+            });
+        }
+    }
+}
