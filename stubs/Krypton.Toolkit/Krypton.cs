@@ -3,8 +3,10 @@
  * matching Windows Forms control with only the members this project calls; the label colour maps
  * onto ForeColor and the other palette settings are kept as values.
  */
+using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Krypton.Toolkit
@@ -18,6 +20,16 @@ namespace Krypton.Toolkit
     public class KryptonForm : Form
     {
         public bool AlwaysActive { get; set; }
+
+        /// <summary>
+        /// Mono's ShowDialog disables every other open form, forms hosted inside this one too,
+        /// which Windows keeps enabled; they are enabled again here.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            foreach (var hosted in Controls.OfType<Form>()) hosted.Enabled = true;
+            base.OnLoad(e);
+        }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public FormState StateCommon { get; } = new FormState();

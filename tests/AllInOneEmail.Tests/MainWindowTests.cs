@@ -1,4 +1,5 @@
 using AllInOneEmailApp;
+using AllInOneEmailApp.Utils;
 using CmLib.Model;
 using Krypton.Toolkit;
 using System;
@@ -95,6 +96,33 @@ namespace AllInOneEmail.Tests
 
                 Ui.Field<RadioButton>(form, "rbBusiness").Checked = true;
                 Assert.Equal("john..smith@acme-widgets.com", email.Text);
+            });
+        }
+
+        [Fact]
+        public void ProxyButtonOpensTheWorkingProxyWindowInsideItsHost()
+        {
+            FileUtil.SaveProxy(new List<ProxyItem> { new ProxyItem { Host = "10.0.0.9", Port = 1080, User = "", Pass = "" } });
+            var form = new FrmMain();
+            Run(form, () =>
+            {
+                FrmProxy hosted = null;
+                bool usable = false;
+                using (var timer = new Timer { Interval = 100 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        var host = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Controls.OfType<FrmProxy>().Any());
+                        if (host == null || !host.Visible) return;
+                        hosted = host.Controls.OfType<FrmProxy>().Single();
+                        usable = hosted.Visible && hosted.Enabled && host.Modal;
+                        host.Close();
+                    };
+                    timer.Start();
+                    Ui.Call(form, "btnProxy_Click", null, EventArgs.Empty);
+                }
+                Assert.True(usable);
+                Assert.Equal("10.0.0.9", Ui.Field<DataGridView>(hosted, "dgvProxy").Rows[0].Cells[0].Value);
             });
         }
 

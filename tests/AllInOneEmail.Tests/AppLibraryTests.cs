@@ -14,9 +14,9 @@ using Xunit;
 
 namespace AllInOneEmail.Tests
 {
-    public class ProxyWindowTests
+    public class AppLibraryTests
     {
-        public ProxyWindowTests()
+        public AppLibraryTests()
         {
             Ui.UseTestData();
         }
