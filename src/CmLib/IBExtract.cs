@@ -94,7 +94,6 @@ namespace CmLib
             var run = runList;
             var token = runCts.Token;
             var result = new ResultModel();
-            if (run.Length == 0) return (result, "");
             int n = Interlocked.Increment(ref calls) - 1;
             var entry = run[n % run.Length];
             int offset = n / run.Length * PageSize;

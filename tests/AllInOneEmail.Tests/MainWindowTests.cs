@@ -29,15 +29,18 @@ namespace AllInOneEmail.Tests
             return engine;
         }
 
-        static void Run(FrmMain form, Action test)
+        /// <summary>
+        /// Starts the stand-in and the test data first, then runs the test on a new window.
+        /// </summary>
+        static void Run(Action<FrmMain> test)
         {
             Assert.NotNull(Engine);
             SaveSettingHelper.FakerModel.FirstName = SaveSettingHelper.FakerModel.LastName = "";
-            using (form)
+            using (var form = new FrmMain())
             {
                 form.Show();
                 Ui.Field<NumericUpDown>(form, "nudThreads").Value = 1;
-                test();
+                test(form);
             }
         }
 
@@ -57,8 +60,7 @@ namespace AllInOneEmail.Tests
         [Fact]
         public void BusinessStartsListTheDomainsAddressesAgainAfterStop()
         {
-            var form = new FrmMain();
-            Run(form, () =>
+            Run(form =>
             {
                 var email = Ui.Field<TextBox>(form, "txtEmail");
                 email.Text = "acme-widgets.com";
@@ -80,8 +82,7 @@ namespace AllInOneEmail.Tests
         [Fact]
         public void PersonModeFindsThePersonAndBusinessRebuildsTheAddress()
         {
-            var form = new FrmMain();
-            Run(form, () =>
+            Run(form =>
             {
                 var email = Ui.Field<TextBox>(form, "txtEmail");
                 email.Text = "john.smith@acme-widgets.com";
@@ -102,10 +103,9 @@ namespace AllInOneEmail.Tests
         [Fact]
         public void ProxyButtonOpensTheWorkingProxyWindowInsideItsHost()
         {
-            FileUtil.SaveProxy(new List<ProxyItem> { new ProxyItem { Host = "10.0.0.9", Port = 1080, User = "", Pass = "" } });
-            var form = new FrmMain();
-            Run(form, () =>
+            Run(form =>
             {
+                FileUtil.SaveProxy(new List<ProxyItem> { new ProxyItem { Host = "10.0.0.9", Port = 1080, User = "", Pass = "" } });
                 FrmProxy hosted = null;
                 bool usable = false;
                 using (var timer = new Timer { Interval = 100 })
@@ -129,8 +129,7 @@ namespace AllInOneEmail.Tests
         [Fact]
         public void EmptyBoxOrMalformedDomainStopsStartBeforeAnySearch()
         {
-            var form = new FrmMain();
-            Run(form, () =>
+            Run(form =>
             {
                 var earlier = new ResultModel { EmailAddress = new List<string> { "old@acme-widgets.com" } };
                 Ui.Call(form, "AddEmailRow", earlier);

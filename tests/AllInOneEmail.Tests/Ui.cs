@@ -23,9 +23,12 @@ namespace AllInOneEmail.Tests
         {
             Directory.CreateDirectory(DataFolder);
             AppDomain.CurrentDomain.ProcessExit += (s, e) => Directory.Delete(DataFolder, true);
-            typeof(FileUtil).GetField("folderPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DataFolder);
+            FileUtil.folderPath = DataFolder;
         }
 
+        /// <summary>
+        /// Runs the static constructor, so FileUtil reads and writes the test folder.
+        /// </summary>
         public static void UseTestData() { }
 
         /// <summary>
