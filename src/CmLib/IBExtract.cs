@@ -80,7 +80,7 @@ namespace CmLib
             {
                 loginUrl = item.loginUrl,
                 loginField = Regex.Replace(Placeholder.Replace(item.loginField, ""), @"\s+", " ").Trim(),
-                proxyPool = item.proxyPool ?? new List<ProxyItem>(),
+                proxyPool = item.proxyPool,
             }).ToArray();
             Interlocked.Exchange(ref calls, 0);
             Array.ForEach(CrawlList, Reset);
