@@ -1087,10 +1087,10 @@ namespace AllInOneEmail
         /// <param name="e"></param>
         void btnMap_Click(object sender, EventArgs e)
         {
-            // Process.Start opens URL.txt with the program Windows associates with text files.
+            // OpenUrl opens URL.txt with the program the system associates with text files.
             if (File.Exists(FileUtil.CombineBaseDir($"Document\\URL.txt")))
             {
-                Process.Start(FileUtil.CombineBaseDir($"Document\\URL.txt"));
+                OpenUrl(FileUtil.CombineBaseDir($"Document\\URL.txt"));
             }
             else
             {
@@ -1274,10 +1274,13 @@ namespace AllInOneEmail
 
         /// <summary>
         /// Opens the address with the system's handler; a bare email address as a mailto: link.
+        /// On Unix that is xdg-open, as Mono hands no document or URL to the desktop.
         /// </summary>
         void OpenUrl(string address)
         {
-            Process.Start(Regex.IsMatch(address, @"^[^@\s:/]+@[^@\s/]+$") ? "mailto:" + address : address);
+            string target = Regex.IsMatch(address, @"^[^@\s:/]+@[^@\s/]+$") ? "mailto:" + address : address;
+            if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start(new ProcessStartInfo("xdg-open", $"\"{target}\"") { UseShellExecute = false });
+            else Process.Start(target);
         }
 
         void Ib_OnLogHandle(string message)

@@ -58,13 +58,13 @@ namespace AllInOneEmailApp
 
         /// <summary>
         /// Working list: after a load or import it holds the items added to the grid, and during a
-        /// Start run it holds the proxies whose probe has not yet reported; timer1 ends the run
-        /// once it is empty.
+        /// Start run it holds the proxies whose probe has not yet started; timer1 ends the run
+        /// once it is empty and no probe thread is alive.
         /// </summary>
         List<ProxyItem> proxyList = new List<ProxyItem>();
         /// <summary>
-        /// Every probe thread started since the last Start; timer1 compares its count with
-        /// numThread, and Stop interrupts the ones still alive.
+        /// Every probe thread started since the last Start; timer1 compares the number still alive
+        /// with numThread, and Stop interrupts them.
         /// </summary>
         Queue<Thread> testThread = new Queue<Thread>();
         /// <summary>
@@ -143,16 +143,15 @@ namespace AllInOneEmailApp
         }
 
         /// <summary>
-        /// Appends only items whose host:port text is not already in the grid, adds them to
-        /// proxyList and re-sorts by the host column. Repeats inside list itself are not merged:
-        /// each repeat yields another row built from the first item with that host:port. New rows
+        /// Appends only items whose host:port text is not already in the grid, once each even when
+        /// list repeats it, adds them to proxyList and re-sorts by the host column. New rows
         /// show Active or Inactive from the item's Status.
         /// </summary>
         void AddListItem(List<ProxyItem> list)
         {
             //去重
             var address = dgvProxy.Rows.Cast<DataGridViewRow>().Select(a => $"{a.Cells[0].Value}:{a.Cells[1].Value}").ToList();
-            var importList = list.Select(a => $"{a.Host}:{a.Port}").Where(s => !address.Contains(s)).ToList();
+            var importList = list.Select(a => $"{a.Host}:{a.Port}").Where(s => !address.Contains(s)).Distinct().ToList();
             List<ProxyItem> addList = importList.Select(s => list.FirstOrDefault(a => $"{a.Host}:{a.Port}" == s)).ToList();
             proxyList.AddRange(addList);
 
@@ -175,7 +174,7 @@ namespace AllInOneEmailApp
         /// into host:port:user:pass text and parsed; rows that do not parse are hidden and grayed,
         /// every other row gets a thread running HttpHelper.TryProxy with the numTimeOut value, and
         /// the callback paints failures dark red. A progress bar is laid over btnStart's panel and
-        /// removed once no row is visible.
+        /// removed once every probe has reported.
         /// </summary>
         private void toolStripMenuItem10_Click(object sender, EventArgs e)
         {
@@ -191,7 +190,7 @@ namespace AllInOneEmailApp
 
                 var trimmed = text.Trim();
 
-                var plainMatch = Regex.Match(trimmed, @"^(?<ip>(?:\d{1,3}\.){3}\d{1,3})\s*(?::|\s+)\s*(?<port>\d{1,5})(?:\s*(?::|\s+)\s*(?<name>[\s\S]*?))?$");
+                var plainMatch = Regex.Match(trimmed, @"^(?<ip>(?:\d{1,3}\.){3}\d{1,3})\s*(?::|\s+)\s*(?<port>\d{1,5})(?:\s*(?::|\s+)\s*(?<name>[^:]*?)(?:\s*:\s*(?<pass>[\s\S]*?))?)?$");
 
                 if (plainMatch.Success)
                 {
@@ -200,6 +199,7 @@ namespace AllInOneEmailApp
                         Host = plainMatch.Groups["ip"].Value,
                         Port = int.Parse(plainMatch.Groups["port"].Value),
                         User = plainMatch.Groups["name"].Success ? plainMatch.Groups["name"].Value.Trim() : string.Empty,
+                        Pass = plainMatch.Groups["pass"].Value.Trim(),
                     };
                 }
 
@@ -213,7 +213,7 @@ namespace AllInOneEmailApp
             }
 
             // Keeps btnStart and the controls in kryptonPanel12 from being used while probes run;
-            // the completion check in the callback turns them back on.
+            // Done turns them back on once the last probe has reported.
             kryptonPanel12.Enabled = false;
             btnStart.Enabled = false;
 
@@ -230,11 +230,22 @@ namespace AllInOneEmailApp
             this.kryptonPanel9.Controls.Add(progressBar);
             progressBar.BringToFront();
 
+            // Probes started and not yet reported; counted on the UI thread only.
+            int running = 0;
+            void Done()
+            {
+                kryptonPanel12.Enabled = true;
+                btnStart.Enabled = true;
+                // 移除进度条
+                progressBar.Parent?.Controls.Remove(progressBar);
+                progressBar.Dispose();
+                KryptonMessageBox.Show(string.Format(ApplictionHelper.LanguageKeys.LblProxyTest, proxyList.Count));
+            }
+
             for (int i = 0; i < dgvProxy.Rows.Count; i++)
             {
-                // Copies the loop variable so each callback keeps its own row index instead of
-                // sharing i.
-                int rowIndex = i;
+                // Each callback keeps its own row, which the sort below may move.
+                DataGridViewRow row = dgvProxy.Rows[i];
                 Action<(bool success, ProxyItem proxy)> actionTest = s =>
                 {
                     // 使用 Invoke 确保在UI线程上更新
@@ -245,16 +256,16 @@ namespace AllInOneEmailApp
                         if (!s.success)
                         {
                             //小红色
-                            if (s.proxy.Pass == "") this.dgvProxy.Rows[rowIndex].Cells[3].Style.BackColor = Color.DarkRed;
-                            else this.dgvProxy.Rows[rowIndex].DefaultCellStyle.BackColor = Color.DarkRed;
+                            if (s.proxy.Pass == "") row.Cells[3].Style.BackColor = Color.DarkRed;
+                            else row.DefaultCellStyle.BackColor = Color.DarkRed;
+                        }
+
+                        // Any dark-red row, from this run or an earlier one, brings btnRemove back.
+                        if (dgvProxy.Rows.Cast<DataGridViewRow>().Where(a => a.DefaultCellStyle.BackColor == Color.DarkRed || a.Cells[3].Style.BackColor == Color.DarkRed).Count() > 0)
+                        {
+                            btnRemove.Visible = true;
                         }
                     }));
-
-                    // Any dark-red row, from this run or an earlier one, brings btnRemove back.
-                    if (dgvProxy.Rows.Cast<DataGridViewRow>().Where(a => a.DefaultCellStyle.BackColor == Color.DarkRed || a.Cells[3].Style.BackColor == Color.DarkRed).Count() > 0)
-                    {
-                        btnRemove.Visible = true;
-                    }
 
                     //进度
                     this.Invoke(new Action(() =>
@@ -263,18 +274,9 @@ namespace AllInOneEmailApp
                         // whose Maximum is 100.
                         progressBar.Value = proxyList.IndexOf(s.proxy) + 1;
                         progressBar.Text = $"{proxyList.IndexOf(s.proxy) + 1}/{proxyList.Count}";
+                        // The run is finished when every probe has reported.
+                        if (--running == 0) Done();
                     }));
-                    // The run counts as finished when no grid row is visible; only this branch
-                    // re-enables the controls and removes the progress bar.
-                    if (dgvProxy.Rows.Cast<DataGridViewRow>().Where(a => a.Visible == true).Count() == 0)
-                    {
-                        kryptonPanel12.Enabled = true;
-                        btnStart.Enabled = true;
-                        // 移除进度条
-                        progressBar.Parent?.Controls.Remove(progressBar);
-                        progressBar.Dispose();
-                        KryptonMessageBox.Show(string.Format(ApplictionHelper.LanguageKeys.LblProxyTest, proxyList.Count));
-                    }
                 };
 
                 // Cells 0 to 3 are host, port, user and pass, the order AddListItem passes to
@@ -294,14 +296,12 @@ namespace AllInOneEmailApp
                 Thread thread = new Thread(() => HttpHelper.TryProxy(proxy, actionTest, Convert.ToInt32(numTimeOut.Value)));
                 thread.Start();
                 testThread.Enqueue(thread);
+                running++;
             }
 
-            // When every row was hidden no thread started, so no callback will show the message
-            // and it is shown here.
-            if (dgvProxy.Rows.Cast<DataGridViewRow>().Where(a => a.Visible == true).Count() == 0)
-            {
-                KryptonMessageBox.Show(string.Format(ApplictionHelper.LanguageKeys.LblProxyTest, proxyList.Count));
-            }
+            // When every row was hidden no thread started, so no callback will finish the run
+            // and it is finished here.
+            if (running == 0) Done();
 
             dgvProxy.Sort(Column1, System.ComponentModel.ListSortDirection.Ascending);
         }
@@ -369,13 +369,14 @@ namespace AllInOneEmailApp
         }
 
         /// <summary>
-        /// Interrupts every probe thread still alive and restores the buttons. Thread.Interrupt
-        /// takes effect only when the thread blocks in a wait, sleep or join, so a probe busy
-        /// elsewhere keeps running and can still report back.
+        /// Ends the run: no further launches, every probe thread still alive is interrupted (each
+        /// reports a failure), the run's progress bar goes and the buttons come back.
         /// </summary>
         private void btnStop_Click(object sender, EventArgs e)
         {
             //停止
+            timer1.Enabled = false;
+            kryptonPanel9.Controls.OfType<KryptonProgressBar>().ToList().ForEach(p => p.Dispose());
             foreach (Thread thread in testThread)
             {
                 if (thread.IsAlive)
@@ -389,23 +390,21 @@ namespace AllInOneEmailApp
         }
 
         /// <summary>
-        /// Launches probes until testThread holds numThread threads. The queue is reset only by
-        /// btnStart_Click, so the limit counts every thread started in the run, finished or not.
-        /// Each callback removes its proxy from proxyList and then appends the result row on the UI
+        /// Launches probes until numThread probe threads are alive; each proxy leaves proxyList as
+        /// its probe starts, so it is probed once. Each callback appends the result row on the UI
         /// thread.
         /// </summary>
         private void timer1_Tick(object sender, EventArgs e)
         {
-            // Walking a copy lets callbacks remove items from proxyList while this loop is still
-            // enumerating.
+            // Walking a copy lets this loop remove the proxies it launches from proxyList.
             List<ProxyItem> list = new List<ProxyItem>(proxyList);
             foreach (var proxy in list)
             {
-                if (testThread.Count < Convert.ToInt32(numThread.Value))
+                if (testThread.Count(t => t.IsAlive) < Convert.ToInt32(numThread.Value))
                 {
+                    proxyList.Remove(proxy);
                     Action<(bool success, ProxyItem proxy)> actionTest = s =>
                     {
-                        proxyList.Remove(s.proxy);
                         this.Invoke(new Action(() =>
                         {
                             AddProxyRow(s);
@@ -425,7 +424,7 @@ namespace AllInOneEmailApp
             }
 
             // btnStop_Click is called with null sender and args; it reads neither.
-            if (proxyList.Count == 0)
+            if (proxyList.Count == 0 && !testThread.Any(t => t.IsAlive))
             {
                 timer1.Enabled = false;
                 btnStop_Click(null, null);
@@ -517,12 +516,11 @@ namespace AllInOneEmailApp
         }
 
         /// <summary>
-        /// Removes rows whose host cell holds the boxed integer 0; Equals also compares types, so a
-        /// host string "0" does not match.
+        /// Removes rows whose host cell is the string "0", as hosts are stored.
         /// </summary>
         private void toolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            List<DataGridViewRow> rows = dgvProxy.Rows.Cast<DataGridViewRow>().Where(a => a.Cells[0].Value.Equals(0)).ToList();
+            List<DataGridViewRow> rows = dgvProxy.Rows.Cast<DataGridViewRow>().Where(a => a.Cells[0].Value.Equals("0")).ToList();
             rows.ForEach(s => dgvProxy.Rows.Remove(s));
         }
 

@@ -7,8 +7,11 @@ using DocumentFormat.OpenXml.Spreadsheet;
 using System;
 using System.Collections.Generic;
 using Color = System.Drawing.Color;
+using Control = System.Windows.Forms.Control;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Windows.Forms;
 using Xunit;
 
@@ -76,11 +79,11 @@ namespace AllInOneEmail.Tests
         }
 
         [Fact]
-        public void LoadsSavedProxiesImportsTxtAndCsvWithoutDuplicatesAndSavesTheGrid()
+        public void LoadsSavedProxiesImportsTxtAndCsvWithoutDuplicatesRemovesHostZeroAndSavesTheGrid()
         {
-            FileUtil.SaveProxy(new List<ProxyItem> { Proxy("10.0.0.2", 1080), Proxy("10.0.0.1", 1080, "u", "p") });
+            FileUtil.SaveProxy(new List<ProxyItem> { Proxy("10.0.0.2", 1080), Proxy("10.0.0.1", 1080, "u", "p"), Proxy("10.0.0.2", 1080) });
             string txt = Path.Combine(Ui.DataFolder, "import.txt"), csv = Path.Combine(Ui.DataFolder, "import.csv");
-            File.WriteAllLines(txt, new[] { "10.0.0.3:1081:tom:pw", "", "10.0.0.1:1080" });
+            File.WriteAllLines(txt, new[] { "10.0.0.3:1081:tom:pw", "", "10.0.0.1:1080", "0:1080", "0:1080" });
             File.WriteAllLines(csv, new[] { "10.0.0.4, 1082" });
 
             using (var form = new FrmProxy())
@@ -90,6 +93,8 @@ namespace AllInOneEmail.Tests
 
                 Ui.Call(form, "AddListItem", Ui.Call(form, "ImportTxt", txt));
                 Ui.Call(form, "AddListItem", Ui.Call(form, "ImportCsv", csv));
+                Assert.Equal(5, Rows(form).Count);
+                Ui.Call(form, "toolStripMenuItem1_Click", null, EventArgs.Empty);
                 Assert.Equal(4, Rows(form).Count);
 
                 Assert.Equal(1, Ui.AnsweringBoxes(() => Ui.Call(form, "btnSave_Click", null, EventArgs.Empty)));
@@ -98,35 +103,87 @@ namespace AllInOneEmail.Tests
         }
 
         [Fact]
-        public void StartMarksLiveProxyActiveAndDeadOneDarkRedWhichRemoveDrops()
+        public void StartProbesEachProxyOnceWithinThreadsAndStopEndsTheRunOnASilentProxy()
         {
+            var silent = new TcpListener(IPAddress.Loopback, 0);
             using (var socks = Server.Socks())
             {
-                FileUtil.SaveProxy(new List<ProxyItem> { Proxy("127.0.0.1", socks.Port, "tester", "secret"), Proxy("127.0.0.1", Server.FreePort(), "tester", "secret") });
+                silent.Start();
+                int silentPort = ((IPEndPoint)silent.LocalEndpoint).Port;
+                var deadPorts = Enumerable.Range(0, 4).Select(i => Server.FreePort()).ToList();
+                FileUtil.SaveProxy(deadPorts.Select(p => Proxy("127.0.0.1", p, "tester", "secret")).Append(Proxy("127.0.0.1", socks.Port, "tester", "secret")).ToList());
                 using (var form = new FrmProxy())
                 {
                     form.Show();
                     var grid = Ui.Field<DataGridView>(form, "dgvProxy");
                     var start = Ui.Field<Button>(form, "btnStart");
+                    Ui.Field<NumericUpDown>(form, "numThread").Value = 2;
+                    Ui.Field<NumericUpDown>(form, "numTimeOut").Value = 30;
+                    Func<bool> runEnded = () => start.Enabled && Ui.Field<Control>(form, "kryptonPanel12").Enabled && !Ui.Field<Control>(form, "kryptonPanel9").Controls.OfType<ProgressBar>().Any();
 
-                    Ui.AnsweringBoxes(() =>
+                    Assert.Equal(1, Ui.AnsweringBoxes(() =>
                     {
                         start.PerformClick();
-                        Ui.PumpUntil(() => start.Enabled);
-                    });
+                        Ui.PumpUntil(runEnded);
+                    }));
 
-                    var results = grid.Rows.Cast<DataGridViewRow>().Skip(2).ToList();
-                    Assert.Equal(2, results.Count);
+                    var results = grid.Rows.Cast<DataGridViewRow>().Skip(5).ToList();
+                    Assert.Equal(deadPorts.Append(socks.Port).OrderBy(p => p), results.Select(r => (int)r.Cells[1].Value).OrderBy(p => p));
                     var live = results.Single(r => (int)r.Cells[1].Value == socks.Port);
-                    var dead = results.Single(r => r != live);
+                    var dead = results.Where(r => r != live).ToList();
                     Assert.Equal("Active", live.Cells[4].Value);
-                    Assert.Equal("Inactive", dead.Cells[4].Value);
-                    Assert.Equal(Color.DarkRed, dead.DefaultCellStyle.BackColor);
+                    Assert.All(dead, r => Assert.Equal("Inactive", r.Cells[4].Value));
+                    Assert.All(dead, r => Assert.Equal(Color.DarkRed, r.DefaultCellStyle.BackColor));
                     Assert.NotEqual(Color.DarkRed, live.DefaultCellStyle.BackColor);
 
                     Ui.Call(form, "btnRemove_Click", null, EventArgs.Empty);
-                    Assert.DoesNotContain(dead, grid.Rows.Cast<DataGridViewRow>());
-                    Assert.Equal(3, grid.Rows.Count);
+                    Assert.Equal(6, grid.Rows.Count);
+
+                    Ui.Call(form, "tsmClear_Click", null, EventArgs.Empty);
+                    Ui.Call(form, "AddListItem", new List<ProxyItem> { Proxy("127.0.0.1", silentPort) });
+                    Assert.Equal(0, Ui.AnsweringBoxes(() =>
+                    {
+                        start.PerformClick();
+                        Ui.PumpUntil(() => Ui.Field<List<ProxyItem>>(form, "proxyList").Count == 0);
+                        Ui.Field<Button>(form, "btnStop").PerformClick();
+                        Ui.PumpUntil(() => runEnded() && grid.Rows.Count == 2, 5);
+                        var settled = DateTime.Now.AddSeconds(1);
+                        Ui.PumpUntil(() => DateTime.Now > settled);
+                    }));
+                    Assert.Equal(2, grid.Rows.Count);
+                    Assert.Equal("Inactive", grid.Rows[1].Cells[4].Value);
+                }
+            }
+            silent.Stop();
+        }
+
+        [Fact]
+        public void TestInPlaceMarksOnlyTheDeadProxyAndGivesTheControlsBack()
+        {
+            using (var socks = Server.Socks())
+            {
+                int deadPort = Server.FreePort();
+                FileUtil.SaveProxy(new List<ProxyItem> { Proxy("127.0.0.1", socks.Port, "tester", "secret"), Proxy("127.0.0.1", deadPort) });
+                using (var form = new FrmProxy())
+                {
+                    form.Show();
+                    var rows = Ui.Field<DataGridView>(form, "dgvProxy").Rows.Cast<DataGridViewRow>().ToList();
+                    var start = Ui.Field<Button>(form, "btnStart");
+
+                    Assert.Equal(1, Ui.AnsweringBoxes(() =>
+                    {
+                        Ui.Call(form, "toolStripMenuItem10_Click", null, EventArgs.Empty);
+                        Ui.PumpUntil(() => start.Enabled);
+                    }));
+
+                    var live = rows.Single(r => (int)r.Cells[1].Value == socks.Port);
+                    var dead = rows.Single(r => (int)r.Cells[1].Value == deadPort);
+                    Assert.NotEqual(Color.DarkRed, live.DefaultCellStyle.BackColor);
+                    Assert.NotEqual(Color.DarkRed, live.Cells[3].Style.BackColor);
+                    Assert.Equal(Color.DarkRed, dead.Cells[3].Style.BackColor);
+                    Assert.True(Ui.Field<Control>(form, "kryptonPanel12").Enabled);
+                    Assert.False(Ui.Field<Control>(form, "kryptonPanel9").Controls.OfType<ProgressBar>().Any());
+                    Assert.True(Ui.Field<Control>(form, "btnRemove").Visible);
                 }
             }
         }

@@ -4,6 +4,7 @@ using CmLib.Model;
 using Krypton.Toolkit;
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -124,6 +125,37 @@ namespace AllInOneEmail.Tests
                 Assert.True(usable);
                 Assert.Equal("10.0.0.9", Ui.Field<DataGridView>(hosted, "dgvProxy").Rows[0].Cells[0].Value);
             });
+        }
+
+        [Fact]
+        public void OpenAndSitesHandTheAddressAndTheSitesFileToXdgOpen()
+        {
+            string bin = Path.Combine(Ui.DataFolder, "bin"), opened = Path.Combine(Ui.DataFolder, "opened.txt"), path = Environment.GetEnvironmentVariable("PATH");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), $"#!/bin/sh\necho \"$1\" >> '{opened}'\n");
+            Process.Start("chmod", $"+x \"{Path.Combine(bin, "xdg-open")}\"").WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", bin + Path.PathSeparator + path);
+            try
+            {
+                Run(form =>
+                {
+                    var item = new ResultModel { CounterEmailAddress = new List<string> { "sales@acme-widgets.com" } };
+                    Ui.Field<List<ResultModel>>(form, "_rList").Add(item);
+                    Ui.Call(form, "AddEmailRow", item);
+                    Ui.Field<DataGridView>(form, "dgvList").Rows[0].Cells[1].Selected = true;
+
+                    Ui.Call(form, "toolStripMenuItem1_Click", null, EventArgs.Empty);
+                    Ui.Call(form, "btnMap_Click", null, EventArgs.Empty);
+
+                    Ui.PumpUntil(() => File.Exists(opened) && File.ReadAllLines(opened).Length == 2);
+                    var expected = new[] { "mailto:sales@acme-widgets.com", FileUtil.CombineBaseDir("Document\\URL.txt") };
+                    Assert.Equal(expected.OrderBy(a => a), File.ReadAllLines(opened).OrderBy(a => a));
+                });
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
         }
 
         [Fact]
