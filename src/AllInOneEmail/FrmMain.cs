@@ -156,24 +156,25 @@ namespace AllInOneEmail
                 // The saved index sets both the selection and the start URL. An index from 0 to 2
                 // selects that entry and drops the saved URL, so Init runs without one. An index
                 // from 3 to 8 selects that entry and keeps the saved URL; if none is stored, the
-                // Google URL is saved and used. Any other index selects entry 0. For example, a
-                // saved index of 1 selects Bing and calls Init().
+                // Google URL is saved and used. Any other index selects entry 0. An index past the
+                // mode's list selects its last entry. For example, a saved index of 1 selects Bing
+                // and calls Init().
                 int si = Convert.ToInt32(SaveSettingHelper.localConfig.Focus._SearchEngineIndex);
                 int addIndex = 0;
                 string enUrl = SaveSettingHelper.localConfig.Focus._selectCrawlUrl;
                 if (si >= 0 && si <= 2)
                 {
-                    comEngine.SelectedIndex = si;
+                    comEngine.SelectedIndex = Math.Min(si, comEngine.Items.Count - 1);
                     enUrl = null;
                 }
                 else if (si >= 3 && si <= 8 && enUrl != null)
                 {
-                    comEngine.SelectedIndex = si;
+                    comEngine.SelectedIndex = Math.Min(si, comEngine.Items.Count - 1);
                     addIndex = 2;
                 }
                 else if (si >= 3 && si <= 8 && enUrl == null)
                 {
-                    comEngine.SelectedIndex = si;
+                    comEngine.SelectedIndex = Math.Min(si, comEngine.Items.Count - 1);
                     enUrl = SaveSettingHelper.localConfig.Focus._selectCrawlUrl = "https://www.google.com";
                     addIndex = 2;
                 }
@@ -468,7 +469,7 @@ namespace AllInOneEmail
                 if (email.Contains("@"))
                 {
                     var arrEmail = email.Split('@');
-                    if (arrEmail.Count() == 1)
+                    if (arrEmail.Count() > 1)
                     {
                         var tempName = arrEmail[0];
                         if (tempName.Contains("_"))
@@ -564,7 +565,7 @@ namespace AllInOneEmail
             }
 
             string domainEmail;
-            if (email.Contains("@") || email.Contains(""))
+            if (email.Contains("@"))
             {
                 var arrEmail = email.Split('@');
                 if(arrEmail.Count() > 1)
@@ -747,18 +748,22 @@ namespace AllInOneEmail
                 // on, which is logged when a page yields few or no addresses.
                 var threadTasks = new List<Task<(ResultModel Item, string Url)>>();
                 //开启指定线程数搜索结果页面数据，统计有效邮箱数据
-                for (int i = 0; !_cts.IsCancellationRequested && i < useThreadSize; i++)
+                var token = _cts.Token;
+                for (int i = 0; !token.IsCancellationRequested && i < useThreadSize; i++)
                 {
-                    // The loop stops starting tasks once _cts is cancelled. The token given to
-                    // Task.Run only keeps a task that has not started yet from running; GetResult
-                    // itself receives no token.
-                    threadTasks.Add(Task.Run(() => Extract.GetResult(), _cts.Token));
-                    Thread.Sleep(delayNum * 1000);
+                    // The loop stops starting tasks once this run's _cts is cancelled; the window
+                    // stays responsive during the delay, so Stop can be clicked. A task once
+                    // started runs to its end, so the await below never meets a cancelled task;
+                    // GetResult itself receives no token.
+                    threadTasks.Add(Task.Run(() => Extract.GetResult()));
+                    await Task.Delay(delayNum * 1000);
                 }
 
                 // The await resumes on the UI thread because the handler was started by a WinForms
                 // event, so the grid and labels below are updated directly.
                 var results1 = await Task.WhenAll(threadTasks);
+                // A Start clicked since this run began owns the grid and the buttons now.
+                if (token != _cts.Token) return;
                 #endregion
 
                 bool isFull = false;
@@ -1255,7 +1260,8 @@ namespace AllInOneEmail
         {
             if (dgvList.SelectedCells.Count > 0)
             {
-                // Removes the grid row that holds the first selected cell.
+                // Removes the grid row that holds the first selected cell, and its _rList entry.
+                _rList.RemoveAt(dgvList.SelectedCells[0].RowIndex);
                 dgvList.Rows.RemoveAt(dgvList.SelectedCells[0].RowIndex);
             }
         }

@@ -77,7 +77,42 @@ namespace AllInOneEmail.Tests
                 var globex = new[] { "partners@globex.org", "hank.scorpio@globex.org", "jobs@globex.org", "anna.berg@globex.org", "j.smith@globex.org", "ir@globex.org" };
                 Assert.Equal(globex, GridAddresses(form));
                 Assert.Equal(globex, Results(form));
+
+                // Stop during the pause after the first task, so its second page is never read
+                // and no empty page is reported, then Start another domain at once: the stopped
+                // run's addresses stay out of the new run's list.
+                Ui.Field<NumericUpDown>(form, "nudThreads").Value = 2;
+                email.Text = "acme-widgets.com";
+                Assert.Equal(0, Ui.AnsweringBoxes(() =>
+                {
+                    Ui.Field<Button>(form, "btnStart").PerformClick();
+                    Ui.Field<Button>(form, "btnStop").PerformClick();
+                    Ui.Field<NumericUpDown>(form, "nudThreads").Value = 1;
+                    email.Text = "globex.org";
+                    Ui.Field<Button>(form, "btnStart").PerformClick();
+                    Ui.PumpUntil(() => Results(form).Contains("ir@globex.org"));
+                }));
+                Assert.Equal(globex, Results(form));
             });
+        }
+
+        [Fact]
+        public void SavedEngineIndexPastTheModesListStillBuildsTheCrawler()
+        {
+            var extract = typeof(FrmMain).GetField("Extract", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            var saved = (extract.GetValue(null), SaveSettingHelper.localConfig.Focus);
+            SaveSettingHelper.localConfig.Focus = new SaveSettingHelper.Focus { _testEngineMode = "HTTP_API", _SearchEngineIndex = 3 };
+            extract.SetValue(null, null);
+            try
+            {
+                Assert.Equal(0, Ui.AnsweringBoxes(() => Run(form => Assert.Equal(1, Ui.Field<ComboBox>(form, "comEngine").SelectedIndex))));
+                Assert.NotNull(extract.GetValue(null));
+            }
+            finally
+            {
+                extract.SetValue(null, saved.Item1);
+                SaveSettingHelper.localConfig.Focus = saved.Focus;
+            }
         }
 
         [Fact]
@@ -139,10 +174,16 @@ namespace AllInOneEmail.Tests
             {
                 Run(form =>
                 {
-                    var item = new ResultModel { CounterEmailAddress = new List<string> { "sales@acme-widgets.com" } };
-                    Ui.Field<List<ResultModel>>(form, "_rList").Add(item);
-                    Ui.Call(form, "AddEmailRow", item);
-                    Ui.Field<DataGridView>(form, "dgvList").Rows[0].Cells[1].Selected = true;
+                    foreach (var address in new[] { "press@acme-widgets.com", "sales@acme-widgets.com" })
+                    {
+                        var item = new ResultModel { CounterEmailAddress = new List<string> { address } };
+                        Ui.Field<List<ResultModel>>(form, "_rList").Add(item);
+                        Ui.Call(form, "AddEmailRow", item);
+                    }
+                    var grid = Ui.Field<DataGridView>(form, "dgvList");
+                    grid.Rows[0].Cells[1].Selected = true;
+                    Ui.Call(form, "toolStripMenuItem5_Click", null, EventArgs.Empty);
+                    grid.Rows[0].Cells[1].Selected = true;
 
                     Ui.Call(form, "toolStripMenuItem1_Click", null, EventArgs.Empty);
                     Ui.Call(form, "btnMap_Click", null, EventArgs.Empty);
