@@ -186,6 +186,7 @@ namespace AllInOneEmailApp
             this.lblThread.Text = "Threads";
             this.numThread.Location = new System.Drawing.Point(230, 5);
             this.numThread.Maximum = new decimal(new int[] { 100, 0, 0, 0 });
+            this.numThread.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.numThread.Value = new decimal(new int[] { 10, 0, 0, 0 });
             this.numThread.Width = 60;
             // 

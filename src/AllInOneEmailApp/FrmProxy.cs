@@ -92,7 +92,7 @@ namespace AllInOneEmailApp
 
         private void tsmImport_Click(object sender, EventArgs e)
         {
-            OpenFileDialog openFileDialog = new OpenFileDialog();
+            using OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Filter = "*.txt|*.txt|*.csv|*.csv";
             openFileDialog.Title = ApplictionHelper.LanguageKeys.Import;
             openFileDialog.RestoreDirectory = false;
@@ -115,7 +115,8 @@ namespace AllInOneEmailApp
         List<ProxyItem> ImportTxt(string path)
         {
             List<string> fileList = File.ReadAllLines(path).ToList();
-            return fileList.Where(s => !string.IsNullOrWhiteSpace(s)).Select(a => new ProxyItem
+            // Lines without a numeric port, such as a header, are skipped.
+            return fileList.Where(s => !string.IsNullOrWhiteSpace(s) && s.Split(':').Length > 1 && int.TryParse(s.Split(':')[1].Trim(), out _)).Select(a => new ProxyItem
             {
                 Host = a.Split(':')[0].Trim(),
                 Port = Convert.ToInt32(a.Split(':')[1].Trim()),
@@ -132,7 +133,7 @@ namespace AllInOneEmailApp
         List<ProxyItem> ImportCsv(string path)
         {
             List<string> fileList = File.ReadAllLines(path).ToList();
-            return fileList.Where(s => !string.IsNullOrWhiteSpace(s)).Select(a => new ProxyItem
+            return fileList.Where(s => !string.IsNullOrWhiteSpace(s) && s.Split(',').Length > 1 && int.TryParse(s.Split(',')[1].Trim(), out _)).Select(a => new ProxyItem
             {
                 Host = a.Split(',')[0].Trim(),
                 Port = Convert.ToInt32(a.Split(',')[1].Trim()),
@@ -178,7 +179,7 @@ namespace AllInOneEmailApp
         /// </summary>
         private void toolStripMenuItem10_Click(object sender, EventArgs e)
         {
-            if (string.IsNullOrWhiteSpace(proxyList.Count.ToString()))
+            if (dgvProxy.Rows.Count == 0)
             {
                 KryptonMessageBox.Show(string.Format(ApplictionHelper.LanguageKeys.LblProxyTest, 0));
                 return;
@@ -270,10 +271,9 @@ namespace AllInOneEmailApp
                     //进度
                     this.Invoke(new Action(() =>
                     {
-                        // Position is the reporting proxy's index in proxyList plus one, on a bar
-                        // whose Maximum is 100.
-                        progressBar.Value = proxyList.IndexOf(s.proxy) + 1;
-                        progressBar.Text = $"{proxyList.IndexOf(s.proxy) + 1}/{proxyList.Count}";
+                        // Position is the number of probes that have reported, of those started.
+                        progressBar.Increment(1);
+                        progressBar.Text = $"{progressBar.Value}/{progressBar.Maximum}";
                         // The run is finished when every probe has reported.
                         if (--running == 0) Done();
                     }));
@@ -301,6 +301,7 @@ namespace AllInOneEmailApp
 
             // When every row was hidden no thread started, so no callback will finish the run
             // and it is finished here.
+            progressBar.Maximum = running;
             if (running == 0) Done();
 
             dgvProxy.Sort(Column1, System.ComponentModel.ListSortDirection.Ascending);
@@ -391,8 +392,8 @@ namespace AllInOneEmailApp
 
         /// <summary>
         /// Launches probes until numThread probe threads are alive; each proxy leaves proxyList as
-        /// its probe starts, so it is probed once. Each callback appends the result row on the UI
-        /// thread.
+        /// its probe starts, so it is probed once. Each callback appends the result row and
+        /// advances the run's progress bar on the UI thread.
         /// </summary>
         private void timer1_Tick(object sender, EventArgs e)
         {
@@ -408,8 +409,13 @@ namespace AllInOneEmailApp
                         this.Invoke(new Action(() =>
                         {
                             AddProxyRow(s);
-                            numThread.Value--;
-                            numThread.Value++;
+                            kryptonPanel9.Controls.OfType<KryptonProgressBar>().ToList().ForEach(p => p.Increment(1));
+                            // Lowering the value below its minimum would throw.
+                            if (numThread.Value > numThread.Minimum)
+                            {
+                                numThread.Value--;
+                                numThread.Value++;
+                            }
                         }));
                     };
 

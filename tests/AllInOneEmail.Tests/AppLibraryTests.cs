@@ -66,6 +66,7 @@ namespace AllInOneEmail.Tests
 
             Assert.False(ExcelUtil.CreateExcelLargeData(list, Path.Combine(Ui.DataFolder, "missing", "x.xlsx"), out string error));
             Assert.NotEmpty(error);
+            Assert.False(ExcelUtil.ExportToExcel(list, Path.Combine(Ui.DataFolder, "missing", "x.xlsx")).Item1);
             Assert.Equal(string.Empty, ExcelUtil.ExportToExcel(list, path).Item2);
             Assert.True(ExcelUtil.CreateExcelLargeData(list, path, out string written));
             Assert.Equal(path, written);
@@ -83,8 +84,8 @@ namespace AllInOneEmail.Tests
         {
             FileUtil.SaveProxy(new List<ProxyItem> { Proxy("10.0.0.2", 1080), Proxy("10.0.0.1", 1080, "u", "p"), Proxy("10.0.0.2", 1080) });
             string txt = Path.Combine(Ui.DataFolder, "import.txt"), csv = Path.Combine(Ui.DataFolder, "import.csv");
-            File.WriteAllLines(txt, new[] { "10.0.0.3:1081:tom:pw", "", "10.0.0.1:1080", "0:1080", "0:1080" });
-            File.WriteAllLines(csv, new[] { "10.0.0.4, 1082" });
+            File.WriteAllLines(txt, new[] { "host:port", "10.0.0.3:1081:tom:pw", "", "10.0.0.1:1080", "0:1080", "0:1080", "10.0.0.9" });
+            File.WriteAllLines(csv, new[] { "Host,Port", "10.0.0.4, 1082" });
 
             using (var form = new FrmProxy())
             {
@@ -117,15 +118,18 @@ namespace AllInOneEmail.Tests
                     form.Show();
                     var grid = Ui.Field<DataGridView>(form, "dgvProxy");
                     var start = Ui.Field<Button>(form, "btnStart");
-                    Ui.Field<NumericUpDown>(form, "numThread").Value = 2;
+                    Ui.Field<NumericUpDown>(form, "numThread").Value = 1;
                     Ui.Field<NumericUpDown>(form, "numTimeOut").Value = 30;
                     Func<bool> runEnded = () => start.Enabled && Ui.Field<Control>(form, "kryptonPanel12").Enabled && !Ui.Field<Control>(form, "kryptonPanel9").Controls.OfType<ProgressBar>().Any();
 
+                    ProgressBar bar = null;
                     Assert.Equal(1, Ui.AnsweringBoxes(() =>
                     {
                         start.PerformClick();
+                        bar = Ui.Field<Control>(form, "kryptonPanel9").Controls.OfType<ProgressBar>().Single();
                         Ui.PumpUntil(runEnded);
                     }));
+                    Assert.Equal((5, 5), (bar.Value, bar.Maximum));
 
                     var results = grid.Rows.Cast<DataGridViewRow>().Skip(5).ToList();
                     Assert.Equal(deadPorts.Append(socks.Port).OrderBy(p => p), results.Select(r => (int)r.Cells[1].Value).OrderBy(p => p));

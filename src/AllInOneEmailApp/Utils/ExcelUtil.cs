@@ -27,7 +27,7 @@ namespace AllInOneEmailApp.Utils
         public static void ExprotDataList<T>(string path, List<T> list)
         {
             //Create the Excel file
-            var excelDoc = SpreadsheetDocument.Create(path, SpreadsheetDocumentType.Workbook);
+            using var excelDoc = SpreadsheetDocument.Create(path, SpreadsheetDocumentType.Workbook);
             var workbookPart = excelDoc.AddWorkbookPart();
             workbookPart.Workbook = new Workbook();
             var worksheetPart = workbookPart.AddNewPart<WorksheetPart>();
@@ -107,8 +107,7 @@ namespace AllInOneEmailApp.Utils
         /// </summary>
         public static Tuple<bool, string> ExportToExcel<T>(List<T> list, string path)
         {
-            // Item1 is true in both branches, so a caller can tell failure only by a non-empty
-            // Item2 holding the exception message.
+            // A failed write gives false with Item2 holding the exception message.
             try
             {
                 ExprotDataList(path, list);
@@ -116,7 +115,7 @@ namespace AllInOneEmailApp.Utils
             }
             catch (Exception ex)
             {
-                return Tuple.Create(true, ex.Message);
+                return Tuple.Create(false, ex.Message);
             }
         }
         /// <summary>
@@ -125,7 +124,8 @@ namespace AllInOneEmailApp.Utils
         public static Tuple<bool, string> ExportToExcel<T>(List<T> list)
         {
             // Cancelling the dialog writes nothing and returns the same (true, empty) result as a
-            // successful export; the default name uses Environment.TickCount, e.g. result_5321900.
+            // successful export, a failed write (false, message); the default name uses
+            // Environment.TickCount, e.g. result_5321900.
             try
             {
                 var dialog = new SaveFileDialog()
@@ -142,7 +142,7 @@ namespace AllInOneEmailApp.Utils
             }
             catch (Exception ex)
             {
-                return Tuple.Create(true, ex.Message);
+                return Tuple.Create(false, ex.Message);
             }
         }
     }

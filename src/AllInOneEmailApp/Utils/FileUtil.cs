@@ -135,23 +135,23 @@ namespace AllInOneEmailApp.Utils
         }
 
         /// <summary>
-        /// Columns come from the first item's runtime type, so an empty list of a reference type
-        /// throws on the null item0, and the public overload turns that into its error message.
-        /// Values are joined with commas and no quoting, so a value containing a comma or line
-        /// break spills into extra columns or lines.
+        /// Columns come from the first item's runtime type, or from T for an empty list, which
+        /// gives the header alone. A value holding a comma, quote or line break is quoted, its
+        /// quotes doubled.
         /// </summary>
         private static void ExportToCsv<T>(string path, List<T> list)
         {
             List<string> resultList = new List<string>();
             T item0 = list.FirstOrDefault();
-            List<PropertyInfo> pList = item0.GetType().GetProperties().ToList();
+            List<PropertyInfo> pList = (item0?.GetType() ?? typeof(T)).GetProperties().ToList();
             //添加标题
             var title = pList.Select(p => p.Name).Aggregate((c, n) => c + "," + n);
             resultList.Add(title);
             //数据
             list.ForEach(item =>
             {
-                var content = pList.Select(p => p.GetValue(item) == null ? string.Empty : p.GetValue(item).ToString()).Aggregate((c, n) => c + "," + n);
+                var content = pList.Select(p => p.GetValue(item) == null ? string.Empty : p.GetValue(item).ToString())
+                    .Select(v => v.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0 ? v : "\"" + v.Replace("\"", "\"\"") + "\"").Aggregate((c, n) => c + "," + n);
                 resultList.Add(content);
             });
             File.WriteAllLines(path, resultList, Encoding.UTF8);
@@ -162,8 +162,8 @@ namespace AllInOneEmailApp.Utils
         /// </summary>
         public static Tuple<bool, string> ExportToCsv<T>(List<T> list, string fileName)
         {
-            // As in ExcelUtil.ExportToExcel, Item1 stays true when an exception is caught and
-            // Item2 carries the message; a cancelled dialog also returns (true, empty).
+            // As in ExcelUtil.ExportToExcel, Item1 is false when an exception is caught and
+            // Item2 carries the message; a cancelled dialog returns (true, empty).
             try
             {
                 var dialog = new SaveFileDialog()
@@ -180,7 +180,7 @@ namespace AllInOneEmailApp.Utils
             }
             catch (Exception ex)
             {
-                return Tuple.Create(true, ex.Message);
+                return Tuple.Create(false, ex.Message);
             }
         }
         #endregion
