@@ -65,7 +65,7 @@ namespace AllInOneEmail
         /// <summary>
         /// How many exports this window made, shown in tsmLabel1.
         /// </summary>
-        int browserList;
+        int exportCount;
 
         public FrmMain()
         {
@@ -1035,15 +1035,15 @@ namespace AllInOneEmail
                         MessageBox.Show(@"Export success" + $"{@", the file is stored in"}{filePath}！");
 
                         //菜单记录
-                        browserList++;
-                        // browserList counts exports for the menu label and starts again at 0 when
+                        exportCount++;
+                        // exportCount counts exports for the menu label and starts again at 0 when
                         // it leaves the 0 to 9999 range.
-                        if (browserList < 0 || browserList > 9999)
+                        if (exportCount < 0 || exportCount > 9999)
                         {
-                            browserList = 0;
+                            exportCount = 0;
                         }
                         string paths = saveDlg.FileName;
-                        tsmLabel1.Text = "[" + browserList.ToString() + @"]" + @"Open latest exports" + DateTime.Now.ToString(@"MM/dd HH:mm:ss") + @"Export file directory：";
+                        tsmLabel1.Text = "[" + exportCount.ToString() + @"]" + @"Open latest exports" + DateTime.Now.ToString(@"MM/dd HH:mm:ss") + @"Export file directory：";
                         // Removing and re-adding moves tsmLabel1 to the end of cmsDomain without a
                         // duplicate. All items are then reset to white, and only the newest export
                         // entry is highlighted in yellow.
