@@ -28,7 +28,6 @@ using static AllInOneEmailApp.CommonManager;
 using static CmLib.IBExtract;
 using CmLib.Model.EngineModel;
 using CmLib.Utils;
-using System.Collections.Concurrent;
 using AllInOneEmailApp.Model;
 
 namespace AllInOneEmail
@@ -159,8 +158,7 @@ namespace AllInOneEmail
                 // Google URL is saved and used. Any other index selects entry 0. An index past the
                 // mode's list selects its last entry. For example, a saved index of 1 selects Bing
                 // and calls Init().
-                int si = Convert.ToInt32(SaveSettingHelper.localConfig.Focus._SearchEngineIndex);
-                int addIndex = 0;
+                int si = SaveSettingHelper.localConfig.Focus._SearchEngineIndex;
                 string enUrl = SaveSettingHelper.localConfig.Focus._selectCrawlUrl;
                 if (si >= 0 && si <= 2)
                 {
@@ -170,13 +168,11 @@ namespace AllInOneEmail
                 else if (si >= 3 && si <= 8 && enUrl != null)
                 {
                     comEngine.SelectedIndex = Math.Min(si, comEngine.Items.Count - 1);
-                    addIndex = 2;
                 }
                 else if (si >= 3 && si <= 8 && enUrl == null)
                 {
                     comEngine.SelectedIndex = Math.Min(si, comEngine.Items.Count - 1);
                     enUrl = SaveSettingHelper.localConfig.Focus._selectCrawlUrl = "https://www.google.com";
-                    addIndex = 2;
                 }
                 else
                 {
@@ -688,7 +684,6 @@ namespace AllInOneEmail
             _cts = new CancellationTokenSource();
             #endregion
 
-            var startNum = 1; //开始数
             // maxNum caps how many distinct addresses are kept across all tasks in resultList.
             var maxNum = (int)(nudMaxNum.Value);//最大采集数
 
@@ -737,8 +732,7 @@ namespace AllInOneEmail
             Extract.OnLogHandle += OnLogHandle;
 
             Extract.DmCountNum = 1;
-            ConcurrentBag<ExDomain> cb = null;
-            Extract.CBResultDomain = cb;
+            Extract.CBResultDomain = null;
             #endregion
 
             if (serchBool == true)
@@ -1042,7 +1036,6 @@ namespace AllInOneEmail
                         {
                             exportCount = 0;
                         }
-                        string paths = saveDlg.FileName;
                         tsmLabel1.Text = "[" + exportCount.ToString() + @"]" + @"Open latest exports" + DateTime.Now.ToString(@"MM/dd HH:mm:ss") + @"Export file directory：";
                         // Removing and re-adding moves tsmLabel1 to the end of cmsDomain without a
                         // duplicate. All items are then reset to white, and only the newest export
@@ -1058,7 +1051,7 @@ namespace AllInOneEmail
                         tsmLabel1.ForeColor = Color.Black;
 
                         //日志
-                        LogUtil.Info(@"Export success" + $"{@", the file is stored in"}{paths}！");
+                        LogUtil.Info(@"Export success" + $"{@", the file is stored in"}{fileFullName}！");
                     }
                     else
                     {
@@ -1234,7 +1227,7 @@ namespace AllInOneEmail
         private void toolStripMenuItem4_Click(object sender, EventArgs e)
         {
             // BeginEdit(false) starts editing the current cell without selecting its text.
-            var start = dgvList.BeginEdit(false);
+            dgvList.BeginEdit(false);
         }
 
         private void toolStripMenuItem3_Click(object sender, EventArgs e)
