@@ -755,13 +755,13 @@ namespace AllInOneEmail
 
                 // The await resumes on the UI thread because the handler was started by a WinForms
                 // event, so the grid and labels below are updated directly.
-                var results1 = await Task.WhenAll(threadTasks);
+                var results = await Task.WhenAll(threadTasks);
                 // A Start clicked since this run began owns the grid and the buttons now.
                 if (token != _cts.Token) return;
                 #endregion
 
                 bool isFull = false;
-                foreach (var resultTuple in results1)
+                foreach (var resultTuple in results)
                 {
                     var resultItem = resultTuple.Item;
 
