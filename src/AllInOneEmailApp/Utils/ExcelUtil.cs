@@ -1,6 +1,6 @@
 /*
  * Writes a list of objects to a one-sheet .xlsx workbook with the OpenXml SDK, one column per
- * public property. ExprotDataList does the writing. The two ExportToExcel overloads wrap it, one
+ * public property. ExportDataList does the writing. The two ExportToExcel overloads wrap it, one
  * taking a path and one asking for it with a save dialog, and both report errors through the
  * returned tuple instead of throwing.
  */
@@ -24,7 +24,7 @@ namespace AllInOneEmailApp.Utils
         /// <summary>
         /// Export the list to the Excel.
         /// </summary>
-        public static void ExprotDataList<T>(string path, List<T> list)
+        public static void ExportDataList<T>(string path, List<T> list)
         {
             //Create the Excel file
             using var excelDoc = SpreadsheetDocument.Create(path, SpreadsheetDocumentType.Workbook);
@@ -91,7 +91,7 @@ namespace AllInOneEmailApp.Utils
         {
             try
             {
-                ExprotDataList(path, list);
+                ExportDataList(path, list);
                 filePath = path;
                 return true;
             }
@@ -110,7 +110,7 @@ namespace AllInOneEmailApp.Utils
             // A failed write gives false with Item2 holding the exception message.
             try
             {
-                ExprotDataList(path, list);
+                ExportDataList(path, list);
                 return Tuple.Create(true, string.Empty);
             }
             catch (Exception ex)
@@ -136,7 +136,7 @@ namespace AllInOneEmailApp.Utils
                 //保存文件
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    ExprotDataList(dialog.FileName, list);
+                    ExportDataList(dialog.FileName, list);
                 }
                 return Tuple.Create(true, string.Empty);
             }
