@@ -49,12 +49,12 @@ namespace AllInOneEmailApp.Utils
             Row header = new Row();
             foreach (var p in pList)
             {
-                Cell RowCell1 = new Cell()
+                Cell cell = new Cell()
                 {
                     CellValue = new CellValue(p.Name),
                     DataType = CellValues.String
                 };
-                header.AppendChild(RowCell1);
+                header.AppendChild(cell);
             }
             sheetData.Append(header);
 
@@ -69,12 +69,12 @@ namespace AllInOneEmailApp.Utils
                 {
                     // Every value is written as a string cell, so numbers and dates arrive in the
                     // sheet as text.
-                    Cell RowCell1 = new Cell()
+                    Cell cell = new Cell()
                     {
                         CellValue = new CellValue(p.GetValue(c)?.ToString()),
                         DataType = CellValues.String
                     };
-                    conRow.AppendChild(RowCell1);
+                    conRow.AppendChild(cell);
                 }
                 sheetData.Append(conRow);
             }
