@@ -336,7 +336,6 @@ namespace AllInOneEmailApp
             btnSave.Visible = false;
             btnStop.Visible = true;
             btnRemove.Visible = false;
-            int second = Convert.ToInt32(numTimeOut.Value);
             testThread = new Queue<Thread>();
 
             // 创建并配置进度条
