@@ -53,24 +53,24 @@ namespace AllInOneEmailApp.Utils
         /// </summary>
         private static int GetDpi()
         {
-            int temp = 0;
+            int dpiX = 0;
 
             int dpi = 0;
             using (var screen = System.Drawing.Graphics.FromHwnd(new IntPtr(0)))
             {
-                temp = Convert.ToInt32(screen.DpiX.ToString());
+                dpiX = Convert.ToInt32(screen.DpiX.ToString());
             }
 
-            if (temp == 96)
+            if (dpiX == 96)
                 dpi = 100;
-            if (temp == 120)
+            if (dpiX == 120)
                 dpi = 125;
-            if (temp == 144)
+            if (dpiX == 144)
                 dpi = 150;
-            if (temp == 192)
+            if (dpiX == 192)
                 dpi = 200;
             if (dpi == 0)
-                dpi = temp > 0 ? temp * 100 / 96 : 100;
+                dpi = dpiX > 0 ? dpiX * 100 / 96 : 100;
             return dpi;
         }
     }
